@@ -1,0 +1,293 @@
+using KommDM_App.Dialoge;
+using Octokit;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+namespace KommDM_App
+{
+    public partial class Form1 : Form
+    {
+
+    }
+
+
+    public class GitHubController
+    {
+        /// <summary>
+        /// Shared across calls and filled by the directory walk; createBranchAsync clears it first,
+        /// so two uploads running at once would mix their file lists.
+        /// </summary>
+        private static List<FileToBeCommitted> listOfFilesToBeCommitted = new List<FileToBeCommitted>();
+
+        /// <summary>
+        /// One local file queued for upload: directory is where it is read from, path is its
+        /// repository folder with a leading backslash, and name is the file name.
+        /// </summary>
+        public struct FileToBeCommitted
+        {
+            public string directory;
+            public string path;
+            public string name;
+        }
+
+        #region LoadCommitType
+
+        /// <summary>
+        /// Opens a pull request from head into baseRef on owner/name, signing in with user name and
+        /// password against the hosted service only.
+        /// </summary>
+        public static async System.Threading.Tasks.Task createPullRequestAsync(string user, string pwd, string title, string head, string baseRef, string owner, string name)
+        {
+            var client = new GitHubClient(new ProductHeaderValue("KommDM-App"));
+            var basicAuth = new Credentials(user, pwd);
+            client.Credentials = basicAuth;
+
+            NewPullRequest createPullRequest = new NewPullRequest(title, head, baseRef);
+            PullRequest pullRequest = await client.PullRequest.Create(owner, name, createPullRequest);
+        }
+
+        /// <summary>
+        /// Creates branchName from master and commits every file under directory to it in a single
+        /// commit. A non-empty ghe selects the company server with token sign-in, otherwise the
+        /// hosted service with user and password. A non-empty orga makes the organisation the
+        /// repository owner instead of the user.
+        /// </summary>
+        public static async System.Threading.Tasks.Task createBranchAsync(string user, string pwd, string repositoryName, string branchName, string directory, string commitMessage, string ghe, string token, string orga)
+        {
+            try
+            {
+                GitHubClient client;
+                // An empty string, not null, is the signal for the hosted service; a null ghe
+                // would take this branch and fail in the Uri constructor.
+                if (ghe != "")
+                {
+                    Uri ghelink = new Uri(ghe);
+                    client = new GitHubClient(new ProductHeaderValue("KommDM-App"), ghelink);
+                    var tokenAuth = new Credentials(token);
+                    client.Credentials = tokenAuth;
+                }
+                else
+                {
+                    client = new GitHubClient(new ProductHeaderValue("KommDM-App"));
+                    var basicAuth = new Credentials(user, pwd);
+                    client.Credentials = basicAuth;
+                }
+
+                // Must run before the walk, or files queued by an earlier upload would be
+                // committed again.
+                listOfFilesToBeCommitted.Clear();
+
+                Reference master;
+                Reference branch;
+                if (orga == "")
+                {
+                    // The new branch always starts from master's head; Create fails if the branch
+                    // name already exists, and the error reaches the message box below.
+                    master = await client.Git.Reference.Get(user, repositoryName, "heads/master");
+                    branch = await client.Git.Reference.Create(user, repositoryName, new NewReference("refs/heads/" + branchName, master.Object.Sha));
+
+                    //Commit over mutliple files
+                    await HelpProcessDirectoryAsync(client, user, repositoryName, master, branch, branchName, commitMessage, directory, "", "");
+                    // The walk has finished adding to the shared list by now, so the snapshot
+                    // holds every file of this upload.
+                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.ToArray();
+                    await commitToGitHubAsync(client, user, repositoryName, master, branch, branchName, arrayOfFilesToBeCommitted, commitMessage);
+
+                }
+                else
+                {
+                    master = await client.Git.Reference.Get(orga, repositoryName, "heads/master");
+                    branch = await client.Git.Reference.Create(orga, repositoryName, new NewReference("refs/heads/" + branchName, master.Object.Sha));
+
+                    //Commit over mutliple files
+                    await HelpProcessDirectoryAsync(client, orga, repositoryName, master, branch, branchName, commitMessage, directory, "", "");
+                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.ToArray();
+                    await commitToGitHubAsync(client, orga, repositoryName, master, branch, branchName, arrayOfFilesToBeCommitted, commitMessage);
+                }
+
+
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show("Error: " + err.Message);
+            }
+
+        }
+
+        /// <summary>
+        /// Builds one tree on top of the branch's current tree, so files not listed keep their
+        /// content, then moves the branch to the new commit.
+        /// </summary>
+        public static async System.Threading.Tasks.Task commitToGitHubAsync(GitHubClient client, string user, string repositoryName, Reference master, Reference branch, string branchName, FileToBeCommitted[] arrayOfFilesToBeCommitted, string commitMessage)
+        {
+            Commit latestCommit = await client.Git.Commit.Get(user, repositoryName, branch.Object.Sha);
+            NewTree nt = new NewTree { BaseTree = latestCommit.Tree.Sha };
+
+            foreach (FileToBeCommitted item in arrayOfFilesToBeCommitted)
+            {
+                string fileBase64 = Convert.ToBase64String(File.ReadAllBytes(item.directory + "\\" + item.name));
+                // Turns the stored path into repository form, e.g. path "\sub\x" and name "a.xsd"
+                // become "/sub/x/a.xsd".
+                string pathForGitWithFileName = item.path.Replace("\\", "/") + "/" + item.name;
+                // Drops the first character; with the leading slash above this gives
+                // "sub/x/a.xsd". For a top-level file, path "" gives "/a.xsd" and then "a.xsd".
+                pathForGitWithFileName = pathForGitWithFileName.Substring(1, pathForGitWithFileName.Length - 1);
+                var undefinedBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+                BlobReference undefinedBlobRef = await client.Git.Blob.Create(user, repositoryName, undefinedBlob);
+
+                // Mode 100644 is git's regular, non-executable file.
+                NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName, Sha = undefinedBlobRef.Sha };
+                nt.Tree.Add(newUndefinedBlobItem);
+            }
+
+            //Commit message 
+            TreeResponse newTree = await client.Git.Tree.Create(user, repositoryName, nt);
+            // The branch head is the only parent, so the commit adds to the branch history rather
+            // than replacing it.
+            NewCommit newCommit = new NewCommit(commitMessage, newTree.Sha, branch.Object.Sha);
+            Commit commit = await client.Git.Commit.Create(user, repositoryName, newCommit);
+            await client.Git.Reference.Update(user, repositoryName, "heads/" + branchName, new ReferenceUpdate(commit.Sha));
+
+            DeleteDialog deleteDialog = new DeleteDialog(client, user, repositoryName, master, branch, branchName);
+            deleteDialog.Show();
+        }
+
+        /// <summary>
+        /// Queues the files of directory, then recurses into each subdirectory, appending its
+        /// folder name to path. Files are queued before subfolders, depth first.
+        /// </summary>
+        public static async System.Threading.Tasks.Task HelpProcessDirectoryAsync(GitHubClient client, string user, string repositoryName, Reference master, Reference branch, string branchName, string commitMessage, string directory, string path, string file)
+        {
+            string[] fileEntries = Directory.GetFiles(directory);
+            foreach (string fileName in fileEntries)
+            {
+                string filename = Path.GetFileName(fileName);
+                await HelpProcessFileAsync(client, user, repositoryName, master, branch, branchName, commitMessage, directory, path, filename);
+            }
+
+            string[] subdirectoryEntries = Directory.GetDirectories(directory);
+            foreach (string subdirectory in subdirectoryEntries)
+            {
+                string dir = subdirectory;
+                // Takes the last folder name including its leading backslash, e.g. "C:\data\sub"
+                // gives "\sub", so path builds up as "\sub\deeper".
+                int lastSlash = subdirectory.LastIndexOf("\\");
+
+                // A trailing backslash is trimmed first so the name is not empty.
+                if (lastSlash == subdirectory.Length - 1)
+                {
+                    dir = dir.Substring(0, dir.Length - 1);
+                }
+                int length = dir.Length - lastSlash;
+                dir = dir.Substring(lastSlash, length);
+
+                await HelpProcessDirectoryAsync(client, user, repositoryName, master, branch, branchName, commitMessage, subdirectory, path + dir, file);
+            }
+        }
+
+        /// <summary>
+        /// Only records the file for the later single commit; nothing is sent to the server here.
+        /// </summary>
+        public static async System.Threading.Tasks.Task HelpProcessFileAsync(GitHubClient client, string user, string repositoryName, Reference master, Reference branch, string branchName, string commitMessage, string directory, string path, string file)
+        {
+            Console.WriteLine("Path: {0} .", path);
+            Console.WriteLine("File: {0} .", file);
+
+            FileToBeCommitted fileToBeCommitted = new FileToBeCommitted();
+            fileToBeCommitted.directory = directory;
+            fileToBeCommitted.path = path;
+            fileToBeCommitted.name = file;
+
+            listOfFilesToBeCommitted.Add(fileToBeCommitted);
+
+        }
+
+        public static async System.Threading.Tasks.Task commitFileToGitHub(GitHubClient client, string user, string repositoryName, Reference master, Reference branch, string branchName, string commitMessage, string directory, string path, string file)
+        {
+
+            Commit latestCommit = await client.Git.Commit.Get(user, repositoryName, branch.Object.Sha);
+            NewTree nt = new NewTree { BaseTree = latestCommit.Tree.Sha };
+
+            string directoryWithFile = directory + "\\" + file;
+
+
+            string fileBase64 = Convert.ToBase64String(File.ReadAllBytes(directoryWithFile));
+            string fileName = Path.GetFileName(directory);
+
+            //Spezieller Blob für Base64
+            var undefinedBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+            BlobReference undefinedBlobRef = await client.Git.Blob.Create(user, repositoryName, undefinedBlob);
+
+            string pathForGitWithFileName = path.Replace("\\", "/") + "/" + file;
+
+            NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = ("Ordner/" + file), Sha = undefinedBlobRef.Sha };
+            nt.Tree.Add(newUndefinedBlobItem);
+
+            //Commit message 
+            TreeResponse newTree = await client.Git.Tree.Create(user, repositoryName, nt);
+            NewCommit newCommit = new NewCommit(commitMessage, newTree.Sha, branch.Object.Sha);
+            Commit commit = await client.Git.Commit.Create(user, repositoryName, newCommit);
+            await client.Git.Reference.Update(user, repositoryName, "heads/" + branchName, new ReferenceUpdate(commit.Sha));
+
+
+        }
+        #endregion
+
+        #region ConnectToGHE
+        /// <summary>
+        /// Signs in the same way as createBranchAsync, checks the login, and opens the branch
+        /// dialog with the current user's repositories.
+        /// </summary>
+        public static async System.Threading.Tasks.Task connectToGHE(string user, string orga, string pwd, string token, string ghe)
+        {
+            GitHubClient client;
+            if (ghe != "")
+            {
+                Uri ghelink = new Uri(ghe);
+                client = new GitHubClient(new ProductHeaderValue("KommDM-App"), ghelink);
+                var tokenAuth = new Credentials(token);
+                client.Credentials = tokenAuth;
+            }
+            else
+            {
+                 client = new GitHubClient(new ProductHeaderValue("KommDM-App"));
+                var basicAuth = new Credentials(user, pwd);
+                client.Credentials = basicAuth;
+            }
+
+            //get gitlogin and repos of user
+            try
+            {
+                // The profile call makes bad credentials fail here, before any dialog opens.
+                User gitProfile = await client.User.Current();
+                IReadOnlyList<Repository> repos = await client.Repository.GetAllForCurrent();
+                BranchDialog branchDialog = new BranchDialog(pwd, token, ghe, orga);
+                branchDialog.SetTextForUser(user);
+                if (repos != null)
+                {
+                    branchDialog.FillReposCombobox(repos);
+                    branchDialog.Show();
+                }
+                else
+                {
+                    MessageBox.Show("No repositories found");
+                }
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show(err.Message);
+            }
+        }
+
+        private static void createJavaSorterDialog(string user, string pwd, string token, string ghe, IReadOnlyList<Repository> repos)
+        {
+            SorterForm sorterForm = new SorterForm(user, pwd, token, ghe, repos);
+            sorterForm.Show();
+        }
+
+        #endregion
+    }
+
+}

@@ -1,0 +1,178 @@
+using KommDM_App.Dialoge;
+using KommDM_App.KommDMSorter.intern;
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace KommDM_App.KommDMSorter
+{
+
+    /// <summary>
+    /// Reorders generated schema files so their types follow the order found in matching reference
+    /// models.
+    /// </summary>
+    class KommDMSorter
+    {
+        private static string genDirectory;
+
+
+        private const string USAGE = "Usage: kommdmsorter [-options]\n" + "\n" + "where options include:\n" + "    -ref <dir>    the directory with the reference models\n" + "    -src <dir>    the directory with the source models\n" + "    -out <dir>    the output directory\n" + "    -v            enable verbose output\n" + "        -? -help      print this help message";
+
+        private static readonly Regex PATTERN_XSD_FILE = new Regex("^(.*)-\\\\d+\\\\.\\\\d+\\\\.xsd$");
+
+        public static bool VERBOSE = false;
+        private static bool cverbose = false;
+
+        private FileInfo refLoc;
+        private FileInfo srcLoc;
+        private FileInfo outLoc;
+
+        private static string refDirectory;
+
+        private static string outDirectory;
+
+
+
+        /// <summary>
+        /// Stores the folders, runs one pass, and shows the error form instead of throwing when
+        /// anything fails.
+        /// </summary>
+        public static void mainFunction(string genDir, string refDir, string outDir, bool verbose)
+        {
+            genDirectory = genDir;
+            refDirectory = refDir;
+            outDirectory = outDir;
+            cverbose = verbose;
+
+            KommDMSorter sorter = new KommDMSorter();
+            sorter.srcLoc = new FileInfo(genDir);
+            sorter.refLoc = new FileInfo(refDir);
+            sorter.outLoc = new FileInfo(outDir);
+
+
+            try
+            {
+                sorter.process();
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("Error: " + e);
+                KommDMSorterError error = new KommDMSorterError();
+                error.Show();
+
+            }
+        }
+
+        /// <summary>
+        /// For each source file: read it, sort it by its reference model when one is found, then
+        /// write it back out. Files without a reference are written unsorted.
+        /// </summary>
+        private void process()
+        {
+
+            DirectoryInfo directory = new DirectoryInfo(srcLoc.DirectoryName);
+            FileInfo[] files = directory.GetFiles(srcLoc.DirectoryName);
+
+
+            foreach (var source in files)
+            {
+                Document srcDoc = scan(source.Name);
+
+                if (VERBOSE)
+                {
+                    srcDoc.printNames(source.Name, "");
+                }
+
+                FileInfo srcFile = new FileInfo(source.Name);
+                FileInfo refFile = LookupReferenceFile(srcFile);
+
+                if (refFile != null)
+                {
+                    Document refDoc = scan(refFile.Name);
+
+                    if (VERBOSE)
+                    {
+                        refDoc.printNames(refFile.Name, "");
+                    }
+
+                    srcDoc.sort(refDoc);
+                }
+                FileInfo outFile = new FileInfo(source.Name);
+                Ship(outFile, srcDoc);
+
+                if (VERBOSE)
+                {
+                    srcDoc.printNames(outFile.Name, "");
+                }
+
+                Console.WriteLine();
+
+            }
+        }
+
+        /// <summary>
+        /// Closes the writer in finally so the file handle is released even if printing throws.
+        /// </summary>
+        private void Ship(FileInfo file, Document doc)
+        {
+            StreamWriter @out = null;
+            try
+            {
+                @out = new StreamWriter(file.Name);
+                doc.print(@out);
+            }
+            finally
+            {
+                if (@out != null)
+                {
+                    @out.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The scanner is closed in finally whether or not parsing succeeds.
+        /// </summary>
+        private Document scan(String file)
+        {
+            PeakableLineScanner scanner = null;
+            try
+            {
+                scanner = new PeakableLineScanner(file);
+                return Document.scan(scanner);
+            }
+            finally
+            {
+                if (scanner != null)
+                {
+                    scanner.close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns null when no reference file exists, and throws when more than one matches, since
+        /// the order to copy would be ambiguous.
+        /// </summary>
+        private FileInfo LookupReferenceFile(FileInfo srcFile)
+        {
+            Match match = PATTERN_XSD_FILE.Match(srcFile.Name);
+            match = match.NextMatch();
+            String name = match.Groups[1].Value;
+
+            DirectoryInfo directory = new DirectoryInfo(refLoc.DirectoryName);
+            FileInfo[] files = directory.GetFiles(refLoc.DirectoryName);
+
+            switch (files.Length)
+            {
+                case 0:
+                    return null;
+                case 1:
+                    return files[0];
+                default:
+                    throw new InvalidOperationException("More than one reference files found: " + name);
+            }
+        }
+    }
+}
