@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Builds the program, its tests and the stand-ins under stubs/, then runs the tests under Mono,
+# headless under Xvfb.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+
+dotnet build tests/KommDM-App.Tests -nologo -v q
+
+# The settings that the tests save go to a folder of their own, not to the user's.
+export XDG_CONFIG_HOME=$(mktemp -d) XDG_DATA_HOME=$(mktemp -d)
+packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
+output=$(mktemp)
+set +e
+xvfb-run -a -s "-screen 0 1024x768x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+    tests/KommDM-App.Tests/bin/Debug/net48/KommDM-App.Tests.dll -noshadow 2>&1 | tee "$output"
+status=${PIPESTATUS[0]}
+set -e
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$output" |
+    { read -r total errors failed skipped; echo "Tests: $((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"; }
+exit "$status"
