@@ -7,6 +7,11 @@ export MONO_IOMAP=all
 
 dotnet build tests/KommDM-App.Tests -nologo -v q
 
+# The sorter stand-in: stubs/kommdmsorter/bin/kommdmsorter.jar
+rm -rf stubs/kommdmsorter/bin
+javac -d stubs/kommdmsorter/bin/classes stubs/kommdmsorter/KommDMSorter.java
+jar cfe stubs/kommdmsorter/bin/kommdmsorter.jar KommDMSorter -C stubs/kommdmsorter/bin/classes .
+
 # The settings that the tests save go to a folder of their own, not to the user's.
 export XDG_CONFIG_HOME=$(mktemp -d) XDG_DATA_HOME=$(mktemp -d)
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')

@@ -48,7 +48,7 @@ namespace KommDM_App.Dialoge
         /// Lists the names of the schemas directly in the directory; a folder that does not exist
         /// lists nothing.
         /// </summary>
-        private void outputDirectoryTextbox_TextChanged(object sender, EventArgs e)
+        private void fillFilesCheckedListBox()
         {
             filesCheckedListBox.Items.Clear();
             if (Directory.Exists(getOutputDirectory()))
@@ -58,6 +58,11 @@ namespace KommDM_App.Dialoge
                     filesCheckedListBox.Items.Add(Path.GetFileName(file));
                 }
             }
+        }
+
+        private void outputDirectoryTextbox_TextChanged(object sender, EventArgs e)
+        {
+            fillFilesCheckedListBox();
         }
 
         private void exploreOutputButton_Click(object sender, EventArgs e)
@@ -123,6 +128,8 @@ namespace KommDM_App.Dialoge
             this.outputDirectoryTextbox.ForeColor = Color.FromArgb(0, 55, 129);
             this.filesCheckedListBox.ForeColor = Color.FromArgb(0, 55, 129);
             this.ForeColor = Color.FromArgb(0, 55, 129);
+            // Mono raises no TextChanged for the text set before the window exists.
+            fillFilesCheckedListBox();
         }
 
         #region Windows Form Designer generated code

@@ -104,9 +104,10 @@ namespace KommDM_App.Dialoge
             startInfo.Arguments = "-jar " + quoteArgument(this.getJavaSorterDirectory()) + " -ref " + quoteArgument(getRefDirectory()) + " -src " + quoteArgument(getGenDirectory()) + " -out " + quoteArgument(getOutputDirectory());
             Console.WriteLine(startInfo.Arguments);
             process.StartInfo = startInfo;
-            // Start returns as soon as the process launches; nothing waits for exit or checks the
-            // exit code, so the next dialog opens while the sorter may still be running.
+            // Waits for the sorter to exit, so the next dialog only opens once it has written the
+            // output; the exit code is not checked.
             process.Start();
+            process.WaitForExit();
         }
 
         private void sorterButton_Click(object sender, EventArgs e)

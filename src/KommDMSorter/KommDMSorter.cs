@@ -19,7 +19,7 @@ namespace KommDM_App.KommDMSorter
 
         private const string USAGE = "Usage: kommdmsorter [-options]\n" + "\n" + "where options include:\n" + "    -ref <dir>    the directory with the reference models\n" + "    -src <dir>    the directory with the source models\n" + "    -out <dir>    the output directory\n" + "    -v            enable verbose output\n" + "        -? -help      print this help message";
 
-        private static readonly Regex PATTERN_XSD_FILE = new Regex("^(.*)-\\\\d+\\\\.\\\\d+\\\\.xsd$");
+        private static readonly Regex PATTERN_XSD_FILE = new Regex("^(.*)-\\d+\\.\\d+\\.xsd$");
 
         public static bool VERBOSE = false;
         private static bool cverbose = false;
@@ -71,13 +71,13 @@ namespace KommDM_App.KommDMSorter
         private void process()
         {
 
-            DirectoryInfo directory = new DirectoryInfo(srcLoc.DirectoryName);
-            FileInfo[] files = directory.GetFiles(srcLoc.DirectoryName);
+            DirectoryInfo directory = new DirectoryInfo(srcLoc.FullName);
+            FileInfo[] files = directory.GetFiles();
 
 
             foreach (var source in files)
             {
-                Document srcDoc = scan(source.Name);
+                Document srcDoc = scan(source.FullName);
 
                 if (VERBOSE)
                 {
@@ -89,7 +89,7 @@ namespace KommDM_App.KommDMSorter
 
                 if (refFile != null)
                 {
-                    Document refDoc = scan(refFile.Name);
+                    Document refDoc = scan(refFile.FullName);
 
                     if (VERBOSE)
                     {
@@ -98,7 +98,7 @@ namespace KommDM_App.KommDMSorter
 
                     srcDoc.sort(refDoc);
                 }
-                FileInfo outFile = new FileInfo(source.Name);
+                FileInfo outFile = new FileInfo(Path.Combine(outLoc.FullName, source.Name));
                 Ship(outFile, srcDoc);
 
                 if (VERBOSE)
@@ -119,7 +119,7 @@ namespace KommDM_App.KommDMSorter
             StreamWriter @out = null;
             try
             {
-                @out = new StreamWriter(file.Name);
+                @out = new StreamWriter(file.FullName);
                 doc.print(@out);
             }
             finally
@@ -158,11 +158,14 @@ namespace KommDM_App.KommDMSorter
         private FileInfo LookupReferenceFile(FileInfo srcFile)
         {
             Match match = PATTERN_XSD_FILE.Match(srcFile.Name);
-            match = match.NextMatch();
             String name = match.Groups[1].Value;
 
-            DirectoryInfo directory = new DirectoryInfo(refLoc.DirectoryName);
-            FileInfo[] files = directory.GetFiles(refLoc.DirectoryName);
+            DirectoryInfo directory = new DirectoryInfo(refLoc.FullName);
+            FileInfo[] files = Array.FindAll(directory.GetFiles(), file =>
+            {
+                Match fileMatch = PATTERN_XSD_FILE.Match(file.Name);
+                return fileMatch.Success && fileMatch.Groups[1].Value == name;
+            });
 
             switch (files.Length)
             {

@@ -20,16 +20,17 @@ namespace KommDM_App.Tests
             File.WriteAllText(Path.Combine(dir, "ticked.xsd"), Schema);
             File.WriteAllText(Path.Combine(dir, "declared.xsd"), declared);
             File.WriteAllText(Path.Combine(dir, "notes.txt"), Schema);
-            Settings.Default.outputDirectory = Path.Combine(dir, "missing");
+            Settings.Default.outputDirectory = dir;
 
             Ui.Run(async () =>
             {
                 var dialog = new ReplacementDialog("", "", "", "", null);
                 dialog.Show();
                 var list = Ui.Field<CheckedListBox>(dialog, "filesCheckedListBox");
+                Assert.Equal(3, list.Items.Count);
+                dialog.setOutputDirectory(Path.Combine(dir, "missing"));
                 Assert.Empty(list.Items);
                 dialog.setOutputDirectory(dir);
-                Assert.Equal(3, list.Items.Count);
                 list.SetItemChecked(list.Items.IndexOf("ticked.xsd"), true);
 
                 Ui.Click(dialog, "replaceButton");
@@ -44,7 +45,6 @@ namespace KommDM_App.Tests
             Assert.Contains("type='xs:base64Binary' xmime:expectedContentTypes='application/pdf, image/jpg'/>", File.ReadAllText(Path.Combine(dir, "ticked.xsd")));
             Assert.Equal(declared, File.ReadAllText(Path.Combine(dir, "declared.xsd")));
             Assert.Equal(Schema, File.ReadAllText(Path.Combine(dir, "notes.txt")));
-            Assert.Equal(dir, Settings.Default.outputDirectory);
         }
     }
 }

@@ -35,7 +35,6 @@ namespace KommDM_App.KommDMSorter.intern
             }
 
             Match match = PATTERN_COMPLEX_TYPE.Match(scanner.peek());
-            match = match.NextMatch();
             if (match.Success)
             {
 
