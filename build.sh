@@ -12,6 +12,13 @@ rm -rf stubs/kommdmsorter/bin
 javac -d stubs/kommdmsorter/bin/classes stubs/kommdmsorter/KommDMSorter.java
 jar cfe stubs/kommdmsorter/bin/kommdmsorter.jar KommDMSorter -C stubs/kommdmsorter/bin/classes .
 
+# The GitHub stand-in for the tests, on a free port of 127.0.0.1, stopped when the script ends.
+port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+python3 stubs/github/server.py "$port" "$(mktemp -d)" tester tester-token tester/datamodel &
+trap "kill $!" EXIT
+export GHE_SERVER=http://127.0.0.1:$port GHE_USER=tester GHE_TOKEN=tester-token
+until python3 -c "import socket; socket.create_connection(('127.0.0.1', $port))" 2> /dev/null; do sleep 0.2; done
+
 # The settings that the tests save go to a folder of their own, not to the user's.
 export XDG_CONFIG_HOME=$(mktemp -d) XDG_DATA_HOME=$(mktemp -d)
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')

@@ -1,15 +1,51 @@
 using KommDM_App.Dialoge;
+using KommDM_App.Properties;
 using Octokit;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
 namespace KommDM_App
 {
+    /// <summary>
+    /// The sign-in: user, organisation, password, token and server go to connectToGHE. An empty
+    /// organisation means the user's own repositories, an empty server the hosted service.
+    /// </summary>
     public partial class Form1 : Form
     {
+        private void loadPropValues()
+        {
+            userTextbox.Text = Settings.Default.gheuser;
+            pwdTextbox.Text = Settings.Default.ghepwd;
+            tokenTextbox.Text = Settings.Default.ghetoken;
+            gheTextbox.Text = Settings.Default.ghelink;
+        }
 
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            new StylingController().performStyling(this);
+            this.connectButton.BackColor = Color.FromArgb(0, 55, 129);
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
+            this.userTextbox.ForeColor = Color.FromArgb(0, 55, 129);
+            this.orgaTextbox.ForeColor = Color.FromArgb(0, 55, 129);
+            this.pwdTextbox.ForeColor = Color.FromArgb(0, 55, 129);
+            this.tokenTextbox.ForeColor = Color.FromArgb(0, 55, 129);
+            this.gheTextbox.ForeColor = Color.FromArgb(0, 55, 129);
+            this.ForeColor = Color.FromArgb(0, 55, 129);
+        }
+
+        private async void connectButton_Click(object sender, EventArgs e)
+        {
+            Settings.Default.gheuser = userTextbox.Text;
+            Settings.Default.ghepwd = pwdTextbox.Text;
+            Settings.Default.ghetoken = tokenTextbox.Text;
+            Settings.Default.ghelink = gheTextbox.Text;
+            Settings.Default.Save();
+
+            await GitHubController.connectToGHE(userTextbox.Text, orgaTextbox.Text, pwdTextbox.Text, tokenTextbox.Text, gheTextbox.Text);
+        }
     }
 
 
@@ -171,9 +207,9 @@ namespace KommDM_App
             foreach (string subdirectory in subdirectoryEntries)
             {
                 string dir = subdirectory;
-                // Takes the last folder name including its leading backslash, e.g. "C:\data\sub"
-                // gives "\sub", so path builds up as "\sub\deeper".
-                int lastSlash = subdirectory.LastIndexOf("\\");
+                // Takes the last folder name including its leading separator, e.g. "C:\data\sub"
+                // gives "\sub" (under Mono "/data/sub" gives "/sub"), so path builds up as "\sub\deeper".
+                int lastSlash = subdirectory.LastIndexOf(Path.DirectorySeparatorChar);
 
                 // A trailing backslash is trimmed first so the name is not empty.
                 if (lastSlash == subdirectory.Length - 1)
@@ -222,7 +258,7 @@ namespace KommDM_App
 
             string pathForGitWithFileName = path.Replace("\\", "/") + "/" + file;
 
-            NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = ("Ordner/" + file), Sha = undefinedBlobRef.Sha };
+            NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName.Substring(1), Sha = undefinedBlobRef.Sha };
             nt.Tree.Add(newUndefinedBlobItem);
 
             //Commit message 

@@ -42,22 +42,22 @@ namespace KommDM_App.Dialoge
             directoryTextbox.Text = outputDir;
         }
 
-        private void createBranchButton_Click(object sender, EventArgs e)
+        private async void createBranchButton_Click(object sender, EventArgs e)
         {
 
-            // Shows the loading animation; this handler never hides it again.
+            // Shows the loading animation while the export runs; createBranchAsync reports its
+            // own errors.
             pictureBox7.Visible = true;
-            // Called without await, so the click handler returns at once and any error from the
-            // call does not reach this handler.
-            GitHubController.createBranchAsync(getUserName(), pwd, reposCombobox.GetItemText(reposCombobox.SelectedItem), getBranchName(), getDirectory(), getCommitMessage(), ghe, token, orga);
+            await GitHubController.createBranchAsync(getUserName(), pwd, reposCombobox.GetItemText(reposCombobox.SelectedItem), getBranchName(), getDirectory(), getCommitMessage(), ghe, token, orga);
+            pictureBox7.Visible = false;
 
         }
 
         private void searchFilesButton_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog fbd = new FolderBrowserDialog();
-            string path = "";
-            // Cancelling the folder dialog clears the folder box, since path stays empty.
+            string path = getDirectory();
+            // Cancelling the folder dialog keeps the folder box as it was.
             if (fbd.ShowDialog() == DialogResult.OK)
                 path = fbd.SelectedPath;
             setDirectory(path);

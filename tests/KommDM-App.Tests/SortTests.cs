@@ -104,11 +104,10 @@ namespace KommDM_App.Tests
 
             Ui.Run(async () =>
             {
-                var messages = Ui.CloseMessageBoxes();
 
                 Sorter.mainFunction(folders[1], folders[0], folders[2], false);
 
-                Assert.Contains("More than one reference files found: orders", Assert.Single(messages));
+                Assert.Contains("More than one reference files found: orders", Assert.Single(Ui.Messages));
                 Assert.NotNull(Ui.Open<KommDMSorterError>());
             });
         }

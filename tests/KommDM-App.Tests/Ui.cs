@@ -14,35 +14,69 @@ using Xunit;
 namespace KommDM_App.Tests
 {
     /// <summary>
-    /// Runs a test on a thread of its own with a Windows Forms message loop, as the program runs
-    /// its windows, and closes every window after it.
+    /// Runs each test on one thread with a Windows Forms message loop, as the program runs its
+    /// windows, and closes every window after it. It is one thread for all tests, since Mono's
+    /// WindowsFormsSynchronizationContext posts to the thread that first made one.
     /// </summary>
     static class Ui
     {
-        public static void Run(Func<Task> test)
+        /// <summary>
+        /// The texts of the message boxes shown in the running test, each closed as soon as it
+        /// shows, since a message box would block the headless run.
+        /// </summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        static readonly Lazy<Control> UiThread = new Lazy<Control>(() =>
         {
-            Exception error = null;
+            var ready = new TaskCompletionSource<Control>();
             var thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                Task task = test();
-                while (!task.IsCompleted)
+                var invoker = new Control();
+                invoker.CreateControl();
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        Messages.Add(Field<string>(box, "msgbox_text"));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                ready.SetResult(invoker);
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return ready.Task.Result;
+        });
+
+        public static void Run(Func<Task> test)
+        {
+            var done = new TaskCompletionSource<Exception>();
+            UiThread.Value.BeginInvoke(new Action(async () =>
+            {
+                Messages.Clear();
+                Exception error = null;
+                try
+                {
+                    await test();
+                }
+                catch (Exception e)
+                {
+                    error = e;
                 }
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
                     form.Close();
                 }
-                error = task.Exception?.InnerException;
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null)
+                done.SetResult(error);
+            }));
+            Exception failure = done.Task.Result;
+            if (failure != null)
             {
-                ExceptionDispatchInfo.Capture(error).Throw();
+                ExceptionDispatchInfo.Capture(failure).Throw();
             }
         }
 
@@ -68,26 +102,6 @@ namespace KommDM_App.Tests
         public static void Click(Form form, string button)
         {
             Field<Button>(form, button).PerformClick();
-        }
-
-        /// <summary>
-        /// Closes each message box as soon as it shows and collects its text, since a message box
-        /// would block the headless run.
-        /// </summary>
-        public static List<string> CloseMessageBoxes()
-        {
-            var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    texts.Add(Field<string>(box, "msgbox_text"));
-                    box.Close();
-                }
-            };
-            timer.Start();
-            return texts;
         }
 
         public static string TempDir()
