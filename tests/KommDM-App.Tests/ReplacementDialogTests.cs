@@ -46,5 +46,26 @@ namespace KommDM_App.Tests
             Assert.Equal(declared, File.ReadAllText(Path.Combine(dir, "declared.xsd")));
             Assert.Equal(Schema, File.ReadAllText(Path.Combine(dir, "notes.txt")));
         }
+
+        [Fact]
+        public void SkipGoesOnWithoutSortingOrReplacing()
+        {
+            string dir = Ui.TempDir();
+            File.WriteAllText(Path.Combine(dir, "plain.xsd"), Schema);
+            Settings.Default.outputDirectory = dir;
+
+            Ui.Run(async () =>
+            {
+                var sorterForm = new SorterForm("", "", "", "", null);
+                sorterForm.Show();
+                Ui.Click(sorterForm, "skipButton");
+                Ui.Click(Ui.Open<ReplacementDialog>(), "skipButton");
+
+                Assert.NotNull(Ui.Open<Form1>());
+                Assert.Empty(Ui.Messages);
+            });
+
+            Assert.Equal(Schema, File.ReadAllText(Path.Combine(dir, "plain.xsd")));
+        }
     }
 }
