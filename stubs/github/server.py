@@ -141,13 +141,11 @@ def create_ref(body, owner, name):
 
 def update_ref(body, owner, name, ref):
     repo = repository(owner, name)
-    ref = "refs/" + ref
-    get_ref(body, owner, name, ref[len("refs/"):])
-    old = git(repo, "rev-parse", ref)
+    old = get_ref(body, owner, name, ref)[1]["object"]["sha"]
     if not body.get("force") and not holds(repo, "merge-base", "--is-ancestor", old, body["sha"]):
         raise Failure(422, "Update is not a fast forward")
-    git(repo, "update-ref", ref, body["sha"])
-    return 200, ref_json(owner, name, ref, body["sha"])
+    git(repo, "update-ref", "refs/" + ref, body["sha"])
+    return 200, ref_json(owner, name, "refs/" + ref, body["sha"])
 
 
 def get_commit(body, owner, name, sha):
