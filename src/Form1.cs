@@ -52,10 +52,10 @@ namespace KommDM_App
     public class GitHubController
     {
         /// <summary>
-        /// Shared across calls and filled by the directory walk; createBranchAsync clears it first,
-        /// so two uploads running at once would mix their file lists.
+        /// Filled by the directory walk; createBranchAsync gives each upload a list of its own, which
+        /// flows into the walk it awaits, so two uploads running at once keep their files apart.
         /// </summary>
-        private static List<FileToBeCommitted> listOfFilesToBeCommitted = new List<FileToBeCommitted>();
+        private static System.Threading.AsyncLocal<List<FileToBeCommitted>> listOfFilesToBeCommitted = new System.Threading.AsyncLocal<List<FileToBeCommitted>>();
 
         /// <summary>
         /// One local file queued for upload: directory is where it is read from, path is its
@@ -111,9 +111,9 @@ namespace KommDM_App
                     client.Credentials = basicAuth;
                 }
 
-                // Must run before the walk, or files queued by an earlier upload would be
-                // committed again.
-                listOfFilesToBeCommitted.Clear();
+                // Must run before the walk, or files queued by another upload would be committed
+                // too.
+                listOfFilesToBeCommitted.Value = new List<FileToBeCommitted>();
 
                 Reference master;
                 Reference branch;
@@ -126,9 +126,9 @@ namespace KommDM_App
 
                     //Commit over mutliple files
                     await HelpProcessDirectoryAsync(client, user, repositoryName, master, branch, branchName, commitMessage, directory, "", "");
-                    // The walk has finished adding to the shared list by now, so the snapshot
+                    // The walk has finished adding to this upload's list by now, so the snapshot
                     // holds every file of this upload.
-                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.ToArray();
+                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.Value.ToArray();
                     await commitToGitHubAsync(client, user, repositoryName, master, branch, branchName, arrayOfFilesToBeCommitted, commitMessage);
 
                 }
@@ -139,7 +139,7 @@ namespace KommDM_App
 
                     //Commit over mutliple files
                     await HelpProcessDirectoryAsync(client, orga, repositoryName, master, branch, branchName, commitMessage, directory, "", "");
-                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.ToArray();
+                    FileToBeCommitted[] arrayOfFilesToBeCommitted = listOfFilesToBeCommitted.Value.ToArray();
                     await commitToGitHubAsync(client, orga, repositoryName, master, branch, branchName, arrayOfFilesToBeCommitted, commitMessage);
                 }
 
@@ -236,7 +236,7 @@ namespace KommDM_App
             fileToBeCommitted.path = path;
             fileToBeCommitted.name = file;
 
-            listOfFilesToBeCommitted.Add(fileToBeCommitted);
+            listOfFilesToBeCommitted.Value.Add(fileToBeCommitted);
 
         }
 

@@ -87,8 +87,10 @@ namespace KommDM_App.Dialoge
         private static string quoteArgument(string value)
         {
             // Strips embedded double quotes before wrapping, so a path containing one cannot end
-            // the quoted argument early. A null value becomes "" (two quote characters).
-            return "\"" + (value ?? "").Replace("\"", "") + "\"";
+            // the quoted argument early, and doubles trailing backslashes, so the last one does not
+            // escape the closing quote. A null value becomes "" (two quote characters).
+            string argument = (value ?? "").Replace("\"", "");
+            return "\"" + argument + new string('\\', argument.Length - argument.TrimEnd('\\').Length) + "\"";
         }
 
         private void executeJavaSorter()
@@ -108,6 +110,7 @@ namespace KommDM_App.Dialoge
             // output; the exit code is not checked.
             process.Start();
             process.WaitForExit();
+            process.Dispose();
         }
 
         private void sorterButton_Click(object sender, EventArgs e)

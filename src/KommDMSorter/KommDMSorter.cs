@@ -43,7 +43,7 @@ namespace KommDM_App.KommDMSorter
             genDirectory = genDir;
             refDirectory = refDir;
             outDirectory = outDir;
-            cverbose = verbose;
+            VERBOSE = verbose;
 
             KommDMSorter sorter = new KommDMSorter();
             sorter.srcLoc = new FileInfo(genDir);

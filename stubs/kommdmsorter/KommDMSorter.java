@@ -153,7 +153,8 @@ public class KommDMSorter {
     public static void main(String[] args) throws IOException {
         Map<String, String> options = new HashMap<>();
         for (int i = 0; i + 1 < args.length; i += 2) {
-            options.put(args[i], args[i + 1]);
+            // The program passes its home system's paths, which may hold backslashes.
+            options.put(args[i], args[i + 1].replace('\\', '/'));
         }
         if (args.length != 6 || !options.keySet().equals(Set.of("-ref", "-src", "-out"))) {
             System.err.println(USAGE);

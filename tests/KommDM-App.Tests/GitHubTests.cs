@@ -116,6 +116,31 @@ namespace KommDM_App.Tests
         }
 
         [Fact]
+        public void ASecondExportWhileTheFirstRunsCommitsOnlyItsOwnFolder()
+        {
+            string[] branchNames = { "first-" + Guid.NewGuid().ToString("N"), "second-" + Guid.NewGuid().ToString("N") };
+            string[] folders = { Folder("a.xsd"), Folder("b.xsd") };
+
+            Ui.Run(async () =>
+            {
+                SignIn(Token);
+                await Ui.Until(() => Ui.Open<BranchDialog>() != null);
+                BranchDialog dialog = Ui.Open<BranchDialog>();
+                Ui.Field<TextBox>(dialog, "commitMessageTextbox").Text = "Export";
+                for (int i = 0; i < 2; i++)
+                {
+                    Ui.Field<TextBox>(dialog, "branchTextbox").Text = branchNames[i];
+                    dialog.setDirectory(folders[i]);
+                    Ui.Click(dialog, "createBranchButton");
+                }
+
+                await Ui.Until(() => System.Windows.Forms.Application.OpenForms.OfType<DeleteDialog>().Count() == 2);
+                Assert.Equal(new[] { "README.md", "a.xsd" }, await BranchFiles(branchNames[0]));
+                Assert.Equal(new[] { "README.md", "b.xsd" }, await BranchFiles(branchNames[1]));
+            });
+        }
+
+        [Fact]
         public void DeleteCommitsTheRemovalOfTheTickedFilesOnly()
         {
             string branchName = "delete-" + Guid.NewGuid().ToString("N");

@@ -64,8 +64,13 @@ namespace KommDM_App.Tests
             Assert.Equal(Schema("B:y,x", "A:z"), File.ReadAllText(Path.Combine(output, "extra-1.0.xsd")));
         }
 
-        [Fact]
-        public void SortRunsTheSorterJarBeforeReplaceTextOpens()
+        /// <summary>
+        /// The second case gives the output folder as typed with a trailing backslash.
+        /// </summary>
+        [Theory]
+        [InlineData("")]
+        [InlineData("\\")]
+        public void SortRunsTheSorterJarBeforeReplaceTextOpens(string outputEnd)
         {
             string[] folders = Folders();
             string jar = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/kommdmsorter/bin/kommdmsorter.jar"));
@@ -76,11 +81,12 @@ namespace KommDM_App.Tests
                 sorterForm.Show();
                 sorterForm.setRefDirectory(folders[0]);
                 sorterForm.setGenDirectory(folders[1]);
-                sorterForm.setOutputDirectory(folders[2]);
+                sorterForm.setOutputDirectory(folders[2] + outputEnd);
                 sorterForm.setJavaSorterDirectory(jar);
 
                 Ui.Click(sorterForm, "sorterButton");
 
+                Assert.Empty(Ui.Messages);
                 AssertSorted(folders[2]);
                 Assert.NotNull(Ui.Open<ReplacementDialog>());
             });
