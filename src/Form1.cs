@@ -170,12 +170,12 @@ namespace KommDM_App
                 // Drops the first character; with the leading slash above this gives
                 // "sub/x/a.xsd". For a top-level file, path "" gives "/a.xsd" and then "a.xsd".
                 pathForGitWithFileName = pathForGitWithFileName.Substring(1, pathForGitWithFileName.Length - 1);
-                var undefinedBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
-                BlobReference undefinedBlobRef = await client.Git.Blob.Create(user, repositoryName, undefinedBlob);
+                var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+                BlobReference fileBlobRef = await client.Git.Blob.Create(user, repositoryName, fileBlob);
 
                 // Mode 100644 is git's regular, non-executable file.
-                NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName, Sha = undefinedBlobRef.Sha };
-                nt.Tree.Add(newUndefinedBlobItem);
+                NewTreeItem newFileBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName, Sha = fileBlobRef.Sha };
+                nt.Tree.Add(newFileBlobItem);
             }
 
             //Commit message 
@@ -253,13 +253,13 @@ namespace KommDM_App
             string fileName = Path.GetFileName(directory);
 
             //Spezieller Blob für Base64
-            var undefinedBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
-            BlobReference undefinedBlobRef = await client.Git.Blob.Create(user, repositoryName, undefinedBlob);
+            var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+            BlobReference fileBlobRef = await client.Git.Blob.Create(user, repositoryName, fileBlob);
 
             string pathForGitWithFileName = path.Replace("\\", "/") + "/" + file;
 
-            NewTreeItem newUndefinedBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName.Substring(1), Sha = undefinedBlobRef.Sha };
-            nt.Tree.Add(newUndefinedBlobItem);
+            NewTreeItem newFileBlobItem = new NewTreeItem { Mode = "100644", Type = TreeType.Blob, Path = pathForGitWithFileName.Substring(1), Sha = fileBlobRef.Sha };
+            nt.Tree.Add(newFileBlobItem);
 
             //Commit message 
             TreeResponse newTree = await client.Git.Tree.Create(user, repositoryName, nt);

@@ -241,7 +241,7 @@ namespace KommDM_App.Dialoge
         /// Handler of the SKIP button: opens the next dialog without saving settings or running the
         /// sorter.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void skipButton_Click(object sender, EventArgs e)
         {
             ReplacementDialog replacementDialog = new ReplacementDialog(user, pwd, token, ghe, repos);
             replacementDialog.Show();
@@ -470,7 +470,7 @@ namespace KommDM_App.Dialoge
             this.skipButton.TabIndex = 16;
             this.skipButton.Text = "SKIP";
             this.skipButton.UseVisualStyleBackColor = false;
-            this.skipButton.Click += new System.EventHandler(this.button1_Click);
+            this.skipButton.Click += new System.EventHandler(this.skipButton_Click);
             // 
             // SorterForm
             // 

@@ -99,7 +99,7 @@ namespace KommDM_App.KommDMSorter
                     srcDoc.sort(refDoc);
                 }
                 FileInfo outFile = new FileInfo(Path.Combine(outLoc.FullName, source.Name));
-                Ship(outFile, srcDoc);
+                write(outFile, srcDoc);
 
                 if (VERBOSE)
                 {
@@ -114,19 +114,19 @@ namespace KommDM_App.KommDMSorter
         /// <summary>
         /// Closes the writer in finally so the file handle is released even if printing throws.
         /// </summary>
-        private void Ship(FileInfo file, Document doc)
+        private void write(FileInfo file, Document doc)
         {
-            StreamWriter @out = null;
+            StreamWriter writer = null;
             try
             {
-                @out = new StreamWriter(file.FullName);
-                doc.print(@out);
+                writer = new StreamWriter(file.FullName);
+                doc.print(writer);
             }
             finally
             {
-                if (@out != null)
+                if (writer != null)
                 {
-                    @out.Close();
+                    writer.Close();
                 }
             }
         }

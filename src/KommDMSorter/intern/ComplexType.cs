@@ -67,8 +67,8 @@ namespace KommDM_App.KommDMSorter.intern
 
                         // The closing tag ends the block; it is stored in the epilog, so printing
                         // reproduces it.
-                        Match End_match = PATTERN_COMPLEX_TYPE_END.Match(line);
-                        if (End_match.Success)
+                        Match endMatch = PATTERN_COMPLEX_TYPE_END.Match(line);
+                        if (endMatch.Success)
                         {
                             break;
                         }
