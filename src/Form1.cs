@@ -81,7 +81,7 @@ namespace KommDM_App
             client.Credentials = basicAuth;
 
             NewPullRequest createPullRequest = new NewPullRequest(title, head, baseRef);
-            PullRequest pullRequest = await client.PullRequest.Create(owner, name, createPullRequest);
+            await client.PullRequest.Create(owner, name, createPullRequest);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace KommDM_App
                 // Drops the first character; with the leading slash above this gives
                 // "sub/x/a.xsd". For a top-level file, path "" gives "/a.xsd" and then "a.xsd".
                 pathForGitWithFileName = pathForGitWithFileName.Substring(1, pathForGitWithFileName.Length - 1);
-                var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+                var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = fileBase64 };
                 BlobReference fileBlobRef = await client.Git.Blob.Create(user, repositoryName, fileBlob);
 
                 // Mode 100644 is git's regular, non-executable file.
@@ -253,7 +253,7 @@ namespace KommDM_App
             string fileName = Path.GetFileName(directory);
 
             //Spezieller Blob für Base64
-            var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = (fileBase64) };
+            var fileBlob = new NewBlob { Encoding = EncodingType.Base64, Content = fileBase64 };
             BlobReference fileBlobRef = await client.Git.Blob.Create(user, repositoryName, fileBlob);
 
             string pathForGitWithFileName = path.Replace("\\", "/") + "/" + file;
@@ -297,7 +297,7 @@ namespace KommDM_App
             try
             {
                 // The profile call makes bad credentials fail here, before any dialog opens.
-                User gitProfile = await client.User.Current();
+                await client.User.Current();
                 IReadOnlyList<Repository> repos = await client.Repository.GetAllForCurrent();
                 BranchDialog branchDialog = new BranchDialog(pwd, token, ghe, orga);
                 branchDialog.SetTextForUser(user);
